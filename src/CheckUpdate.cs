@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CheckUpdate : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

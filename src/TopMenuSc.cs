@@ -1,0 +1,202 @@
+using UnityEngine;
+
+/// <summary>
+/// Heart bar at the top. It shows up to 5 hearts and counts down the refill, one heart every 180
+/// seconds.
+/// </summary>
+public class TopMenuSc : MonoBehaviour {
+
+    private UISprite Top_heart1;
+    private UISprite Top_heart2;
+    private UISprite Top_heart3;
+    private UISprite Top_heart4;
+    private UISprite Top_heart5;
+    private UILabel La_NumberHeart;
+    private int Old_Number = 0;
+    private int endTime;
+    private int currentTime;
+    private int startTime;
+    private int second;
+    private int minute;
+	
+    void Start()
+    {
+        InitState();
+        // startTime is the number of seconds left until the next heart, which is negative once
+        // that time has passed.
+        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+        if (startTime < 0 && MainInfro.Heart_Number < 5)
+        {
+            // Hearts earned while away. For example, 400 seconds overdue gives 400 / 180 = 2
+            // hearts.
+            int heartAdd = -startTime / 180;
+            
+            if (heartAdd > 0)
+            {
+                
+                MainInfro.Heart_Number += heartAdd;
+                if (MainInfro.Heart_Number > 5)
+                {
+                    MainInfro.Heart_Number = 5;
+                }
+                else if (MainInfro.Heart_Number < 5)
+                {
+                    // The next deadline becomes now + 180 + startTime − 180·heartAdd. With
+                    // startTime = −400 and heartAdd = 2, that is now − 40; the next tick then
+                    // finds endTime negative and grants one more heart.
+                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000) + startTime - heartAdd * 60 * 3;
+                    PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
+                    startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+                }
+            }
+        }
+        else if(startTime > 180)
+        {
+            MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000);
+            PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
+            startTime = 180;
+        }
+        // timeAdd runs every second, starting straight away.
+        InvokeRepeating("timeAdd",0,1);
+        FlashStar(MainInfro.Heart_Number);
+    }
+
+    /// <summary>
+    /// Lights the first number of hearts out of 5. Values outside 0 to 5 change no colour, but are
+    /// still stored so the per-second check stops redrawing.
+    /// </summary>
+    private void FlashStar(int number)
+    {
+        switch (number)
+        {
+            case 0:
+                Top_heart1.color = Color.black;
+                Top_heart2.color = Color.black;
+                Top_heart3.color = Color.black;
+                Top_heart4.color = Color.black;
+                Top_heart5.color = Color.black;
+                break;
+            case 1:
+                Top_heart1.color = Color.white;
+                Top_heart2.color = Color.black;
+                Top_heart3.color = Color.black;
+                Top_heart4.color = Color.black;
+                Top_heart5.color = Color.black;
+                break;
+            case 2:
+                Top_heart1.color = Color.white;
+                Top_heart2.color = Color.white;
+                Top_heart3.color = Color.black;
+                Top_heart4.color = Color.black;
+                Top_heart5.color = Color.black;
+                break;
+            case 3:
+                Top_heart1.color = Color.white;
+                Top_heart2.color = Color.white;
+                Top_heart3.color = Color.white;
+                Top_heart4.color = Color.black;
+                Top_heart5.color = Color.black;
+                break;
+            case 4:
+                Top_heart1.color = Color.white;
+                Top_heart2.color = Color.white;
+                Top_heart3.color = Color.white;
+                Top_heart4.color = Color.white;
+                Top_heart5.color = Color.black;
+                break;
+            case 5:
+                Top_heart1.color = Color.white;
+                Top_heart2.color = Color.white;
+                Top_heart3.color = Color.white;
+                Top_heart4.color = Color.white;
+                Top_heart5.color = Color.white;
+                break;
+        }
+        Old_Number = number;
+    }
+
+    private void InitState()
+    {
+        La_NumberHeart = (GameObject.Find("Heart_Number")).GetComponent<UILabel>();
+        Top_heart1 = (GameObject.Find("Top_Heart1")).GetComponent<UISprite>();
+        Top_heart2 = (GameObject.Find("Top_Heart2")).GetComponent<UISprite>();
+        Top_heart3 = (GameObject.Find("Top_Heart3")).GetComponent<UISprite>();
+        Top_heart4 = (GameObject.Find("Top_Heart4")).GetComponent<UISprite>();
+        Top_heart5 = (GameObject.Find("Top_Heart5")).GetComponent<UISprite>();
+    }
+
+    private void timeAdd()
+    {
+        if (Old_Number != MainInfro.Heart_Number)
+        {
+            FlashStar(MainInfro.Heart_Number);
+        }
+        if (MainInfro.is_Heart_infinite == 0)
+        {
+            if (MainInfro.Heart_Number < 5)
+            {
+                // One second is taken off on each tick. The counter is not re-read from the clock,
+                // so time while paused or in the background is not counted here.
+                endTime = startTime - 1;
+                if (endTime >= 0)
+                {
+                    minute = endTime / 60;
+                    second = endTime % 60;
+                    string bean;
+                    if (second < 10)
+                    {
+                        bean = ":0";
+                    }
+                    else
+                    {
+                        bean = ":";
+                    }
+                    string time;
+                    if (minute < 10)
+                    {
+                        time = "0";
+                    }
+                    else
+                    {
+                        time = "";
+                    }
+                    // Formats as mm:ss with zero padding. For example, 125 seconds shows as
+                    // "02:05".
+                    string endString = time + minute + bean + second;
+                    La_NumberHeart.text = endString;
+                    startTime = endTime;
+                }
+                else
+                {
+                    MainInfro.Heart_Number++;
+                    FlashStar(MainInfro.Heart_Number);
+                    PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
+                    if (MainInfro.Heart_Number < 5)
+                    {
+                        MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000);
+                        PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
+                        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+                    }
+
+                }
+            }
+            else if (MainInfro.Heart_Number == 5)
+            {
+                La_NumberHeart.text = "max";
+                
+            }
+            else if (MainInfro.Heart_Number > 5)
+            {
+                La_NumberHeart.text = "+" + (MainInfro.Heart_Number - 5);
+                CancelInvoke();
+            }
+        }
+        else
+        {
+            La_NumberHeart.text = "Unlimited";
+            CancelInvoke();
+        }
+
+    }
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[AddComponentMenu("2D Toolkit/Demo/tk2dDemoReloadController")]
+public class tk2dDemoReloadController : MonoBehaviour
+{
+	void Reload()
+	{
+		// Reloads the current scene by its index, which resets every object in it.
+		Application.LoadLevel(Application.loadedLevel);
+	}
+}
