@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MainButton : MonoBehaviour
+{
+    // Whether the achievements panel is open.
+    public static bool isPanelSee;
+}
