@@ -146,7 +146,7 @@ public class CustomUi : MonoBehaviour {
 			scene = MainInfro.Sence;
 		}else{
 			model =MainInfro.Custom+1;
-			scene =model / 10 + 1;
+			scene =(model - 1) / 10 + 1;
 		}
 		if(MainInfro.Heart_Number >=1 || MainInfro.is_Heart_infinite == 1){
 			//跳变

@@ -130,7 +130,6 @@ public class NewskillButton : MonoBehaviour {
                     {
                         if (shop.BuyDragon(MainInfro.dargon_pay))
                         {
-                            MainInfro.GoldNumber -= MainInfro.dargon_pay;
                             MainInfro.dargon_number++;
                             PlayerPrefs.SetInt(MainValue.PREDARGON, MainInfro.dargon_number);
                             PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);
@@ -180,7 +179,7 @@ public class NewskillButton : MonoBehaviour {
                 {
                     if (MainInfro.defen_number < 1)
                     {
-                        // Unlike the dragon and skill, no gold is taken off here. A failed
+                        // The shop takes the price, as for the dragon and skill. A failed
                         // purchase opens the gold top-up.
                         if (shop.BuyCry(MainInfro.defen_pay))
                         {
@@ -237,7 +236,6 @@ public class NewskillButton : MonoBehaviour {
                     {
                         //购买后
 
-                        MainInfro.GoldNumber -= MainInfro.skillban_pay;
                         MainInfro.skillban_number++;
                         PlayerPrefs.SetInt(MainValue.PRESKILLBAN, MainInfro.skillban_number);
                         PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);

@@ -102,9 +102,9 @@ public class PuseButton : MonoBehaviour {
        }
        
 
-       // The check runs after the decrement, so retrying with exactly 1 heart leaves 0 and stays
-       // on this screen.
-       if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 1)
+       // The check runs after the decrement: the heart paid buys the retry, so 1 heart leaves 0
+       // and still reloads.
+       if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 0)
        {
            Application.LoadLevel(MainInfro.Sence);
        }

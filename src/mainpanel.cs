@@ -484,6 +484,8 @@ public class mainpanel : MonoBehaviour
 
             CreatLabelAnimo("+" + MainInfro.GoldAdd + "", "金币", 0.3f, 1f, new Vector3(Bu_goldAdd.transform.position.x, Bu_goldAdd.transform.position.y - 150, 0));
             MainInfro.GoldNumber += MainInfro.GoldAdd;
+            PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
+            PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);
             flashGold();
         }
         else
@@ -632,6 +634,9 @@ public class mainpanel : MonoBehaviour
 
         Bu_heartAdd = GameObject.Find("Bu_Heart");
 
+        helpObj = GameObject.Find("Help");
+        help = helpObj.GetComponent<HelpMainSc>();
+
         Bu_GameBegin = GameObject.Find("Bu_Game_Begin");
         Custom = GameObject.Find("Custommenu");
 
@@ -696,6 +701,7 @@ public class mainpanel : MonoBehaviour
         UIEventListener.Get(Bu_cry_6).onClick = BuyHeart2;
         UIEventListener.Get(Bu_video).onClick = ClickVideo;
         UIEventListener.Get(Bu_cry_1000).onClick = GoldToCry;
+        UIEventListener.Get(Bu_heartAdd).onClick = pressHeartAdd;
         
 
         UIEventListener.Get(Bu_ExitGame).onClick = Press_Exit_Game;
@@ -764,8 +770,11 @@ public class mainpanel : MonoBehaviour
         if (MainInfro.CryNumber >= 10)
         {
             MainInfro.CryNumber -= 10;
+            MainInfro.Heart_Number = 5;
             CreatLabelAnimo("-" + 10 + "", "cry_new", 0.3f, 1f, new Vector3(Bu_cryAdd.transform.position.x, Bu_cryAdd.transform.position.y - 150, 0));
             PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
+            PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
+            flashGold();
         }
         else
         {
@@ -775,6 +784,21 @@ public class mainpanel : MonoBehaviour
 
     private void BuyHeart2(GameObject Obj)
     {
+        if (MainInfro.CryNumber >= 50)
+        {
+            MainInfro.CryNumber -= 50;
+            MainInfro.is_Heart_infinite = 1;
+            MainInfro.Heart_Number = 5;
+            CreatLabelAnimo("-" + 50 + "", "cry_new", 0.3f, 1f, new Vector3(Bu_cryAdd.transform.position.x, Bu_cryAdd.transform.position.y - 150, 0));
+            PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
+            PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
+            PlayerPrefs.SetInt(MainValue.HEART_INFINITE, 1);
+            flashGold();
+        }
+        else
+        {
+            Debug.Log("not enough crystal");
+        }
     }
 
     public bool BuyCry(int Num)
