@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static bool loading;
 
         public static List<GameObject> Roots() { return objects.Where(o => !o.transform.parent).ToList(); }
@@ -121,7 +121,7 @@ namespace UnityEngine
         // Calls a script's method by name, private or not, with the value when it takes one.
         internal static void Call(MonoBehaviour script, string name, object value)
         {
-            string key = script.GetType().FullName + "." + name;
+            (Type, string) key = (script.GetType(), name);
             MethodInfo method;
             if (!methods.TryGetValue(key, out method))
             {
