@@ -34,11 +34,11 @@ public class DayAddSc : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		myObject = gameObject;
-		nowDay = DateTime.Now.DayOfYear;
+		nowDay = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
 		cDay = PlayerPrefs.GetInt(datStr,1);
 		oldDay = PlayerPrefs.GetInt(oldStr,0);
 		if( nowDay - oldDay  == 1){
-		    cDay = cDay+1 ;
+		    cDay = cDay % 7 + 1 ;
 		}else if((nowDay - oldDay > 1)){
 			cDay = 1 ;
 		}

@@ -49,7 +49,7 @@ public class GameItemBuy : MonoBehaviour {
 	private void itemAdd(GameObject obj){
 
 		if( obj == Bu_defen){
-			if(BuyDef(MainInfro.defen_pay)){
+			if(MainInfro.defen_number < 99 && BuyDef(MainInfro.defen_pay)){
 				if(MainInfro.defen_number < 99){
 					MainInfro.defen_number ++;
 					PlayerPrefs.SetInt(MainValue.PREDEFEN,MainInfro.defen_number);
@@ -57,14 +57,14 @@ public class GameItemBuy : MonoBehaviour {
 			}
 
 		}
-		else if(obj == Bu_skillban && BuySkill(MainInfro.skillban_pay)){
+		else if(obj == Bu_skillban && (MainInfro.skillban_number >= 99 || BuySkill(MainInfro.skillban_pay))){
 			if(MainInfro.skillban_number < 99){
 				MainInfro.skillban_number ++;
 				PlayerPrefs.SetInt(MainValue.PRESKILLBAN,MainInfro.skillban_number);
 			}
 
 		}
-		else if(obj == Bu_dargon && BuyDragon(MainInfro.dargon_pay)){
+		else if(obj == Bu_dargon && (MainInfro.dargon_number >= 99 || BuyDragon(MainInfro.dargon_pay))){
 			if(MainInfro.dargon_number < 99){
 				MainInfro.dargon_number ++;
 				PlayerPrefs.SetInt(MainValue.PREDARGON,MainInfro.dargon_number);
@@ -72,7 +72,7 @@ public class GameItemBuy : MonoBehaviour {
 
 		}
 		else if(obj == Bu_hpadd){
-			if(BuyCry(MainInfro.hpadd_pay)){
+			if(MainInfro.hpadd_number < 99 && BuyCry(MainInfro.hpadd_pay)){
 				if(MainInfro.hpadd_number < 99){
 					MainInfro.hpadd_number ++;
 					PlayerPrefs.SetInt(MainValue.PREHPADD,MainInfro.hpadd_number);
@@ -104,6 +104,8 @@ public class GameItemBuy : MonoBehaviour {
 		if(MainInfro.CryNumber >= MainInfro.CrySub){
 			MainInfro.CryNumber = MainInfro.CryNumber - MainInfro.CrySub ;
 			MainInfro.GoldNumber = MainInfro.GoldNumber + MainInfro.GoldAdd;
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
+			PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 			flashGold();
 		}else{
 			PayCry(obj);

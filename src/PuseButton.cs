@@ -88,6 +88,11 @@ public class PuseButton : MonoBehaviour {
        
        if (MainInfro.is_Heart_infinite == 0)
        {
+           // With no heart left there is none to pay the retry with.
+           if (MainInfro.Heart_Number < 1)
+           {
+               return;
+           }
            // Times are whole seconds, because Ticks / 10000000 converts ticks to seconds. The
            // refill timer restarts only if hearts were full or the old timer has run out, so a
            // running countdown keeps going.
@@ -119,7 +124,10 @@ public class PuseButton : MonoBehaviour {
                MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000);
                PlayerPrefs.SetInt(MainValue.TIME_HEART, (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000));
            }
-           MainInfro.Heart_Number--;
+           if (MainInfro.Heart_Number > 0)
+           {
+               MainInfro.Heart_Number--;
+           }
            PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
        }
        

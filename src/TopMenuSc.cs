@@ -27,9 +27,9 @@ public class TopMenuSc : MonoBehaviour {
         startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
         if (startTime < 0 && MainInfro.Heart_Number < 5)
         {
-            // Hearts earned while away. For example, 400 seconds overdue gives 400 / 180 = 2
-            // hearts.
-            int heartAdd = -startTime / 180;
+            // Hearts earned while away: the one that was due, and one more for each 180 seconds
+            // after it. For example, 400 seconds overdue gives 1 + 400 / 180 = 3 hearts.
+            int heartAdd = -startTime / 180 + 1;
             
             if (heartAdd > 0)
             {
@@ -41,13 +41,14 @@ public class TopMenuSc : MonoBehaviour {
                 }
                 else if (MainInfro.Heart_Number < 5)
                 {
-                    // The next deadline becomes now + 180 + startTime − 180·heartAdd. With
-                    // startTime = −400 and heartAdd = 2, that is now − 40; the next tick then
-                    // finds endTime negative and grants one more heart.
-                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000) + startTime - heartAdd * 60 * 3;
+                    // The next deadline becomes now + 180 + startTime + 180·(heartAdd − 1). With
+                    // startTime = −400 and heartAdd = 3, that is now + 140: the 40 seconds past
+                    // the third heart count toward the fourth.
+                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000) + startTime + (heartAdd - 1) * 60 * 3;
                     PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
                     startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
                 }
+                PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
             }
         }
         else if(startTime > 180)

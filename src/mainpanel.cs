@@ -147,7 +147,7 @@ public class mainpanel : MonoBehaviour
 
     private void IsAddSee()
     {
-        nowDay = System.DateTime.Now.DayOfYear;
+        nowDay = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay);
 
         oldDay = PlayerPrefs.GetInt(oldStr);
 
@@ -427,7 +427,7 @@ public class mainpanel : MonoBehaviour
 
     private void itemAdd(GameObject obj)
     {
-        if (obj == Bu_defen && BuyCry(MainInfro.defen_pay))
+        if (obj == Bu_defen && MainInfro.defen_number < 99 && BuyCry(MainInfro.defen_pay))
         {
             if (MainInfro.defen_number < 99)
             {
@@ -458,7 +458,7 @@ public class mainpanel : MonoBehaviour
                 PlayerPrefs.SetInt(MainValue.PREDARGON, MainInfro.dargon_number);
             }
         }
-        else if (obj == Bu_hpadd && BuyCry(MainInfro.hpadd_pay))
+        else if (obj == Bu_hpadd && MainInfro.hpadd_number < 99 && BuyCry(MainInfro.hpadd_pay))
         {
             if (MainInfro.hpadd_number < 99)
             {
@@ -756,10 +756,13 @@ public class mainpanel : MonoBehaviour
             UnityEngine.Advertisements.ShowOptions options = new UnityEngine.Advertisements.ShowOptions();
             options.resultCallback = result =>
             {
-                CreatLabelAnimo("+" + MainInfro.GoldFree + "", "金币", 0.3f, 1f, new Vector3(Bu_goldAdd.transform.position.x, Bu_goldAdd.transform.position.y - 150, 0));
-                MainInfro.GoldNumber += MainInfro.GoldFree;
-                GoldNumber.text = "" + MainInfro.GoldNumber;
-                PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);
+                if (result == UnityEngine.Advertisements.ShowResult.Finished)
+                {
+                    CreatLabelAnimo("+" + MainInfro.GoldFree + "", "金币", 0.3f, 1f, new Vector3(Bu_goldAdd.transform.position.x, Bu_goldAdd.transform.position.y - 150, 0));
+                    MainInfro.GoldNumber += MainInfro.GoldFree;
+                    GoldNumber.text = "" + MainInfro.GoldNumber;
+                    PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);
+                }
             };
             UnityEngine.Advertisements.Advertisement.Show(null, options);
         }

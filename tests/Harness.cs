@@ -10,7 +10,7 @@ using Xunit;
 // own commands.
 static class Game
 {
-    public static readonly int Today = DateTime.Now.DayOfYear;
+    public static readonly int Today = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
 
     // Now, in whole seconds as the game's scripts count them.
     public static int Now { get { return (int)(DateTime.Now.Ticks / 10000000); } }

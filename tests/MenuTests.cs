@@ -261,11 +261,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void Daily_streak_restarts_after_a_missed_day()
+    public void Daily_streak_restarts_after_a_missed_day_or_after_day_7()
     {
         Start(0, () => { PlayerPrefs.SetInt("OldDay", Today - 2); PlayerPrefs.SetInt("LoadDay", 5); });
         Run("click Bu_day_1");
         Assert.Equal(1500, Pref(MainValue.PREGOLD));
+        Assert.Equal(1, Pref("LoadDay"));
+        Start(0, () => { PlayerPrefs.SetInt("OldDay", Today - 1); PlayerPrefs.SetInt("LoadDay", 7); });
+        Assert.Equal(Color.white, Sprite("Bu_day_1").color);
+        Run("click Bu_day_1");
         Assert.Equal(1, Pref("LoadDay"));
     }
 
@@ -326,6 +330,8 @@ public class MenuTests
         Assert.Equal("Unlimited", Text("Heart_Number"));
         Start(0, () => { MainInfro.Heart_Number = 1; MainInfro.Heart_SaveTime = Now - 400; });
         Assert.Equal(4, MainInfro.Heart_Number);
+        Assert.InRange(Pref(MainValue.TIME_HEART) - Now, 139, 140);
+        Assert.Equal(4, Pref(MainValue.HEART_NUMBER));
     }
 
     [Fact]

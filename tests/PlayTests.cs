@@ -122,7 +122,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Retry_and_back_cost_a_heart_and_leave_the_run()
+    public void Retry_and_back_cost_a_heart_and_leave_the_run_and_with_none_spend_none()
     {
         Start(2, () => { MainInfro.is_New_Player = 6; MainInfro.Sence = 2; });
         MainUi.intence.PuseGame();
@@ -133,6 +133,13 @@ public class PlayTests
         Assert.Equal(2, Application.loadedLevel);
         Run("click Back_puse");
         Assert.Equal(3, Pref(MainValue.HEART_NUMBER));
+        Assert.Equal(0, Application.loadedLevel);
+        Start(2, () => { MainInfro.is_New_Player = 6; MainInfro.Sence = 2; MainInfro.Heart_Number = 0; });
+        Find("PlaySkill").name = "OldScene";
+        Run("click Retrun_puse");
+        Assert.NotNull(Find("OldScene"));
+        Run("click Back_puse");
+        Assert.Equal(0, Pref(MainValue.HEART_NUMBER));
         Assert.Equal(0, Application.loadedLevel);
     }
 
