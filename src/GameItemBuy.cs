@@ -49,7 +49,7 @@ public class GameItemBuy : MonoBehaviour {
 	private void itemAdd(GameObject obj){
 
 		if( obj == Bu_defen){
-			if(MainInfro.defen_number < 99 && BuyDef(MainInfro.defen_pay)){
+			if(MainInfro.defen_number >= 99 || BuyDef(MainInfro.defen_pay)){
 				if(MainInfro.defen_number < 99){
 					MainInfro.defen_number ++;
 					PlayerPrefs.SetInt(MainValue.PREDEFEN,MainInfro.defen_number);
@@ -72,7 +72,7 @@ public class GameItemBuy : MonoBehaviour {
 
 		}
 		else if(obj == Bu_hpadd){
-			if(MainInfro.hpadd_number < 99 && BuyCry(MainInfro.hpadd_pay)){
+			if(MainInfro.hpadd_number >= 99 || BuyCry(MainInfro.hpadd_pay)){
 				if(MainInfro.hpadd_number < 99){
 					MainInfro.hpadd_number ++;
 					PlayerPrefs.SetInt(MainValue.PREHPADD,MainInfro.hpadd_number);

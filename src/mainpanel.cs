@@ -427,7 +427,7 @@ public class mainpanel : MonoBehaviour
 
     private void itemAdd(GameObject obj)
     {
-        if (obj == Bu_defen && MainInfro.defen_number < 99 && BuyCry(MainInfro.defen_pay))
+        if (obj == Bu_defen && (MainInfro.defen_number >= 99 || BuyCry(MainInfro.defen_pay)))
         {
             if (MainInfro.defen_number < 99)
             {
@@ -458,7 +458,7 @@ public class mainpanel : MonoBehaviour
                 PlayerPrefs.SetInt(MainValue.PREDARGON, MainInfro.dargon_number);
             }
         }
-        else if (obj == Bu_hpadd && MainInfro.hpadd_number < 99 && BuyCry(MainInfro.hpadd_pay))
+        else if (obj == Bu_hpadd && (MainInfro.hpadd_number >= 99 || BuyCry(MainInfro.hpadd_pay)))
         {
             if (MainInfro.hpadd_number < 99)
             {
