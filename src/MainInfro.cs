@@ -43,7 +43,7 @@ public class MainInfro
     public static bool isFailed;
     public static bool is_ShengCun_Cry;
     // When survival is ready again, in whole seconds as the clock counts them: now, with no wait.
-    public static int Shengcun_SaveTime = (int)(System.DateTime.Now.Ticks / 10000000);
+    public static int Shengcun_SaveTime = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
     public static int Start_Number;
     public static int Rank;
     public static int Old_Rank;

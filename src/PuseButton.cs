@@ -93,14 +93,14 @@ public class PuseButton : MonoBehaviour {
            {
                return;
            }
-           // Times are whole seconds, because Ticks / 10000000 converts ticks to seconds. The
+           // Times are whole seconds, because Ticks / TicksPerSecond converts ticks to seconds. The
            // refill timer restarts only if hearts were full or the old timer has run out, so a
            // running countdown keeps going.
-           if (MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000) <= 0)
+           if (MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond) <= 0)
            {
                // This refill delay is 15 minutes, while TopMenuSc counts down 3 minutes per heart.
-               MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000);
-               PlayerPrefs.SetInt(MainValue.TIME_HEART, (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000));
+               MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(15).Ticks / System.TimeSpan.TicksPerSecond);
+               PlayerPrefs.SetInt(MainValue.TIME_HEART, (int)(System.DateTime.Now.AddMinutes(15).Ticks / System.TimeSpan.TicksPerSecond));
            }
            MainInfro.Heart_Number--;
            PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
@@ -119,10 +119,10 @@ public class PuseButton : MonoBehaviour {
    {
        if (MainInfro.is_Heart_infinite == 0)
        {
-           if (MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000) <= 0)
+           if (MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond) <= 0)
            {
-               MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000);
-               PlayerPrefs.SetInt(MainValue.TIME_HEART, (int)(System.DateTime.Now.AddMinutes(15).Ticks / 10000000));
+               MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(15).Ticks / System.TimeSpan.TicksPerSecond);
+               PlayerPrefs.SetInt(MainValue.TIME_HEART, (int)(System.DateTime.Now.AddMinutes(15).Ticks / System.TimeSpan.TicksPerSecond));
            }
            if (MainInfro.Heart_Number > 0)
            {

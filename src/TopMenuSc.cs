@@ -24,7 +24,7 @@ public class TopMenuSc : MonoBehaviour {
         InitState();
         // startTime is the number of seconds left until the next heart, which is negative once
         // that time has passed.
-        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
         if (startTime < 0 && MainInfro.Heart_Number < 5)
         {
             // Hearts earned while away: the one that was due, and one more for each 180 seconds
@@ -44,16 +44,16 @@ public class TopMenuSc : MonoBehaviour {
                     // The next deadline becomes now + 180 + startTime + 180·(heartAdd − 1). With
                     // startTime = −400 and heartAdd = 3, that is now + 140: the 40 seconds past
                     // the third heart count toward the fourth.
-                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000) + startTime + (heartAdd - 1) * 60 * 3;
+                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / System.TimeSpan.TicksPerSecond) + startTime + (heartAdd - 1) * 60 * 3;
                     PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
-                    startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+                    startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                 }
                 PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
             }
         }
         else if(startTime > 180)
         {
-            MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000);
+            MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / System.TimeSpan.TicksPerSecond);
             PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
             startTime = 180;
         }
@@ -174,9 +174,9 @@ public class TopMenuSc : MonoBehaviour {
                     PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
                     if (MainInfro.Heart_Number < 5)
                     {
-                        MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / 10000000);
+                        MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / System.TimeSpan.TicksPerSecond);
                         PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
-                        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+                        startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                     }
 
                 }

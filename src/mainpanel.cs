@@ -391,7 +391,7 @@ public class mainpanel : MonoBehaviour
 
         La_renwu.text = MainInfro.Start_Number + "/120";
 
-        startTime = MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks / 10000000);
+        startTime = MainInfro.Shengcun_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
 
 
         if (startTime <= 0)

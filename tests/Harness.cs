@@ -13,7 +13,7 @@ static class Game
     public static readonly int Today = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
 
     // Now, in whole seconds as the game's scripts count them.
-    public static int Now { get { return (int)(DateTime.Now.Ticks / 10000000); } }
+    public static int Now { get { return (int)(DateTime.Now.Ticks / TimeSpan.TicksPerSecond); } }
 
     // setup runs after the saved values are fresh and before the level loads. No daily reward is
     // due unless setup says so.
