@@ -41,16 +41,11 @@ public class Menu_Buttom_Gather : MonoBehaviour {
         Back = GameObject.Find("Login");
         mainui = Camera.main.GetComponent<MainUi>();
 
-        UIEventListener l1 =  UIEventListener.Get(Landering1);
-        UIEventListener l2 = UIEventListener.Get(Landering2);
-        UIEventListener l3 = UIEventListener.Get(Landering3);
-        UIEventListener l4 = UIEventListener.Get(Landering4);
-        UIEventListener l5 = UIEventListener.Get(Back);
-        l1.onClick = PressLanding1;
-        l2.onClick = PressLanding2;
-        l3.onClick = PressLanding3;
-        l4.onClick = PressLanding4;
-        l5.onClick = PressLo;
+        UIEventListener.Get(Landering1).onClick = PressLanding1;
+        UIEventListener.Get(Landering2).onClick = PressLanding2;
+        UIEventListener.Get(Landering3).onClick = PressLanding3;
+        UIEventListener.Get(Landering4).onClick = PressLanding4;
+        UIEventListener.Get(Back).onClick = PressLo;
     }
 
 

@@ -350,14 +350,10 @@ public class NewskillButton : MonoBehaviour {
         Sp_skillban = GameObject.Find("Icon_Skillban").GetComponent<UISprite>();
         Sp_hpadd = GameObject.Find("Icon_Hpadd").GetComponent<UISprite>();
         shop = GameObject.Find("ShopObject").GetComponent<GameItemBuy>();
-        UIEventListener l1 = UIEventListener.Get(Bu_defen);
-        UIEventListener l2 = UIEventListener.Get(Bu_dargon);
-        UIEventListener l4 = UIEventListener.Get(Bu_skillban);
-        UIEventListener l5 = UIEventListener.Get(Bu_hpadd);
-        l1.onClick = pressDefen;
-        l2.onClick = pressDargon;
-        l4.onClick = pressSkill;
-        l5.onClick = pressHpadd;
+        UIEventListener.Get(Bu_defen).onClick = pressDefen;
+        UIEventListener.Get(Bu_dargon).onClick = pressDargon;
+        UIEventListener.Get(Bu_skillban).onClick = pressSkill;
+        UIEventListener.Get(Bu_hpadd).onClick = pressHpadd;
 
     }
 	// Update is called once per frame

@@ -24,8 +24,7 @@ public class PuseButton : MonoBehaviour {
         yinxiao = Bu_Yinxiao.GetComponentInChildren<UISprite>();
         music = Bu_Music.GetComponentInChildren<UISprite>();
         ui = Camera.main.GetComponent<MainUi>();
-        bool isMusic = MainInfro.isMusic;
-        if (!isMusic)
+        if (!MainInfro.isMusic)
         {
             music.spriteName = "music_p";
         }
@@ -42,14 +41,10 @@ public class PuseButton : MonoBehaviour {
             yinxiao.spriteName = "yinxiao";
         }
 
-        UIEventListener l1 = UIEventListener.Get(Bu_Yinxiao);
-        UIEventListener l2 = UIEventListener.Get(Bu_Music);
-        UIEventListener l4 = UIEventListener.Get(Bu_Return);
-        UIEventListener l5 = UIEventListener.Get(Bu_Back);
-        l1.onClick = PressYinxiao;
-        l2.onClick = PressMusic;
-        l4.onClick = PressRetu;
-        l5.onClick = PressBack;
+        UIEventListener.Get(Bu_Yinxiao).onClick = PressYinxiao;
+        UIEventListener.Get(Bu_Music).onClick = PressMusic;
+        UIEventListener.Get(Bu_Return).onClick = PressRetu;
+        UIEventListener.Get(Bu_Back).onClick = PressBack;
 
 
 	}

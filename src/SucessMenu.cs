@@ -73,7 +73,7 @@ public class SucessMenu : MonoBehaviour {
             Sucess_Renwu_Rank.SetActive(false);
             Renwu_faild.SetActive(false);
             int oldScore = MainInfro.ShengCun_OldScour;
-            Sucess_La_OldScour.text = ((int)oldScore) + "";
+            Sucess_La_OldScour.text = oldScore + "";
             // "{0:0,00}" prints at least two digits with thousands separators, so 5 shows as "05"
             // and 12345 as "12,345".
             Sucess_La_NewScour.text = string.Format("{0:0,00}", MainInfro.ShengCun_Scour);

@@ -118,12 +118,12 @@ public class TopMenuSc : MonoBehaviour {
 
     private void InitState()
     {
-        La_NumberHeart = (GameObject.Find("Heart_Number")).GetComponent<UILabel>();
-        Top_heart1 = (GameObject.Find("Top_Heart1")).GetComponent<UISprite>();
-        Top_heart2 = (GameObject.Find("Top_Heart2")).GetComponent<UISprite>();
-        Top_heart3 = (GameObject.Find("Top_Heart3")).GetComponent<UISprite>();
-        Top_heart4 = (GameObject.Find("Top_Heart4")).GetComponent<UISprite>();
-        Top_heart5 = (GameObject.Find("Top_Heart5")).GetComponent<UISprite>();
+        La_NumberHeart = GameObject.Find("Heart_Number").GetComponent<UILabel>();
+        Top_heart1 = GameObject.Find("Top_Heart1").GetComponent<UISprite>();
+        Top_heart2 = GameObject.Find("Top_Heart2").GetComponent<UISprite>();
+        Top_heart3 = GameObject.Find("Top_Heart3").GetComponent<UISprite>();
+        Top_heart4 = GameObject.Find("Top_Heart4").GetComponent<UISprite>();
+        Top_heart5 = GameObject.Find("Top_Heart5").GetComponent<UISprite>();
     }
 
     private void timeAdd()
@@ -163,8 +163,7 @@ public class TopMenuSc : MonoBehaviour {
                     }
                     // Formats as mm:ss with zero padding. For example, 125 seconds shows as
                     // "02:05".
-                    string endString = time + minute + bean + second;
-                    La_NumberHeart.text = endString;
+                    La_NumberHeart.text = time + minute + bean + second;
                     startTime = endTime;
                 }
                 else

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Xml.Serialization;
 public class mainpanel : MonoBehaviour
 {
     public string unityGameID;
@@ -678,7 +677,7 @@ public class mainpanel : MonoBehaviour
         Sucess_lvup = GameObject.Find("Sucess_Button");
         Anchor = GameObject.Find("Anchor");
 
-        lvup = InfoPanel.GetComponent<NewLvUpSc>(); ;
+        lvup = InfoPanel.GetComponent<NewLvUpSc>();
 
         UIEventListener.Get(Bu_playswich).onClick = CancelCustom;
         UIEventListener.Get(Bu_GameBegin).onClick = StartGame;
@@ -816,7 +815,7 @@ public class mainpanel : MonoBehaviour
         else
         {
             
-            PayCry4((GameObject)null);
+            PayCry4(null);
             return false;
         }
     }
