@@ -74,8 +74,8 @@ public class SucessMenu : MonoBehaviour {
             Renwu_faild.SetActive(false);
             int oldScore = MainInfro.ShengCun_OldScour;
             Sucess_La_OldScour.text = oldScore + "";
-            // "{0:0,00}" prints at least two digits with thousands separators, so 5 shows as "05"
-            // and 12345 as "12,345".
+            // "{0:0,00}" prints at least three digits with thousands separators, so 5 shows as
+            // "005" and 12345 as "12,345".
             Sucess_La_NewScour.text = string.Format("{0:0,00}", MainInfro.ShengCun_Scour);
             Sucess_La_GoldAdd.text = "+" + string.Format("{0:0,00}", MainInfro.GoldAdd_Scour);
             Sucess_La_CryAdd.text = "+" + string.Format("{0:0,00}", MainInfro.CryAdd_Scour);
