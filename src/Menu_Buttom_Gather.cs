@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class Menu_Buttom_Gather : MonoBehaviour {
 
-    private GameObject Landering1;
-    private GameObject Landering2;
-    private GameObject Landering3;
-    private GameObject Landering4;
-    private GameObject Back;
+    private GameObject Bu_Hero;
+    private GameObject Bu_Skill;
+    private GameObject Bu_Map;
+    private GameObject Bu_Custom;
+    private GameObject Bu_Login;
     public Texture2D[] MapIcon;
     public Material[] MapSky;
     public Material Mapdibiao;
@@ -34,18 +34,18 @@ public class Menu_Buttom_Gather : MonoBehaviour {
 
     private void InitObject()
     {
-        Landering1 = GameObject.Find("Hero");
-        Landering2 = GameObject.Find("Skill");
-        Landering3 = GameObject.Find("Map");
-        Landering4 = GameObject.Find("Custom");
-        Back = GameObject.Find("Login");
+        Bu_Hero = GameObject.Find("Hero");
+        Bu_Skill = GameObject.Find("Skill");
+        Bu_Map = GameObject.Find("Map");
+        Bu_Custom = GameObject.Find("Custom");
+        Bu_Login = GameObject.Find("Login");
         mainui = Camera.main.GetComponent<MainUi>();
 
-        UIEventListener.Get(Landering1).onClick = PressLanding1;
-        UIEventListener.Get(Landering2).onClick = PressLanding2;
-        UIEventListener.Get(Landering3).onClick = PressLanding3;
-        UIEventListener.Get(Landering4).onClick = PressLanding4;
-        UIEventListener.Get(Back).onClick = PressLo;
+        UIEventListener.Get(Bu_Hero).onClick = PressLanding1;
+        UIEventListener.Get(Bu_Skill).onClick = PressLanding2;
+        UIEventListener.Get(Bu_Map).onClick = PressLanding3;
+        UIEventListener.Get(Bu_Custom).onClick = PressLanding4;
+        UIEventListener.Get(Bu_Login).onClick = PressLo;
     }
 
 

@@ -143,27 +143,27 @@ public class TopMenuSc : MonoBehaviour {
                 {
                     minute = endTime / 60;
                     second = endTime % 60;
-                    string bean;
+                    string secondPrefix;
                     if (second < 10)
                     {
-                        bean = ":0";
+                        secondPrefix = ":0";
                     }
                     else
                     {
-                        bean = ":";
+                        secondPrefix = ":";
                     }
-                    string time;
+                    string minutePrefix;
                     if (minute < 10)
                     {
-                        time = "0";
+                        minutePrefix = "0";
                     }
                     else
                     {
-                        time = "";
+                        minutePrefix = "";
                     }
                     // Formats as mm:ss with zero padding. For example, 125 seconds shows as
                     // "02:05".
-                    La_NumberHeart.text = time + minute + bean + second;
+                    La_NumberHeart.text = minutePrefix + minute + secondPrefix + second;
                     startTime = endTime;
                 }
                 else

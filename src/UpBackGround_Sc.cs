@@ -8,7 +8,7 @@ public class UpBackGround_Sc : MonoBehaviour
 {
 	public float width;
 	private GameObject cam;
-	private float whe;
+	private float distance;
 
 		void Start ()
 		{
@@ -20,8 +20,8 @@ public class UpBackGround_Sc : MonoBehaviour
 	/// </summary>
 	void LateUpdate () 
 	{
-	whe = cam.transform.position.x - gameObject.transform.position.x; 
-	if(whe>=width)
+	distance = cam.transform.position.x - gameObject.transform.position.x; 
+	if(distance>=width)
 	{
 	transform.position = new Vector3 (transform.position.x+width*2, transform.position.y, transform.position.z );
 	}

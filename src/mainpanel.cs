@@ -842,25 +842,25 @@ public class mainpanel : MonoBehaviour
                 hour = endTime / 3600;
                 minute = (endTime - hour * 3600) / 60;
                 second = endTime - hour * 3600 - minute * 60;
-                string i;
+                string secondPrefix;
                 if (second < 10)
                 {
-                    i = ":0";
+                    secondPrefix = ":0";
                 }
                 else
                 {
-                    i = ":";
+                    secondPrefix = ":";
                 }
-                string j;
+                string minutePrefix;
                 if (minute < 10)
                 {
-                    j = ":0";
+                    minutePrefix = ":0";
                 }
                 else
                 {
-                    j = ":";
+                    minutePrefix = ":";
                 }
-                stringEndTime = hour + j + minute + i + second;
+                stringEndTime = hour + minutePrefix + minute + secondPrefix + second;
                 La_Shengcun_Time.text = stringEndTime;
                 startTime = endTime;
             }
