@@ -356,4 +356,41 @@ public class MenuTests
         Assert.NotNull(Find("PlaySkill"));
         Assert.True(Find("bgm_background").GetComponent<AudioSource>().isPlaying);
     }
+
+    [Fact]
+    public void Menu_tutorial_pages_follow_the_panels()
+    {
+        Start(0, () => PlayerPrefs.SetInt("OldDay", Today - 1));
+        Assert.NotNull(Find("Help_Page1"));
+        Run("click Bu_day_2");
+        Assert.Null(Find("Help_Page1"));
+        Assert.NotNull(Find("Help_Page2"));
+        Run("click Bu_Shengcun");
+        Assert.Null(Find("Help"));
+    }
+
+    [Fact]
+    public void Menu_heart_buttons_buy_what_the_heart_panel_buys()
+    {
+        Start(0, () => { MainInfro.Heart_Number = 2; MainInfro.CryNumber = 60; });
+        Run("click Bu_cry_1");
+        Assert.Equal(5, Pref(MainValue.HEART_NUMBER));
+        Assert.Equal("50", Text("Cry_Number"));
+        Run("click Bu_cry_6");
+        Assert.Equal(1, Pref(MainValue.HEART_INFINITE));
+        Assert.Equal(0, Pref(MainValue.PRECRY));
+        Assert.NotNull(Find("AnimoLabel(Clone)"));
+        MainInfro.Heart_Number = 2;
+        Run("click Bu_cry_1");
+        Assert.Equal(2, MainInfro.Heart_Number);
+    }
+
+    [Fact]
+    public void Heart_button_opens_the_heart_panel()
+    {
+        Start(0, () => MainInfro.Heart_Number = 2);
+        Run("click Bu_Heart");
+        Assert.NotNull(Find("heartadd(Clone)"));
+        Assert.Equal(6000, Y("MainPanel"));
+    }
 }

@@ -244,4 +244,26 @@ public class PlayTests
         Assert.NotSame(spinner, Find("Spinner"));
         Assert.Equal(0, Find("Spinner").transform.rotation.eulerAngles.y);
     }
+
+    [Fact]
+    public void A_dragon_or_darts_bought_in_play_take_the_gold_once()
+    {
+        Start(1, () => MainInfro.is_New_Player = 6);
+        Run("click Dargon_Skill", "click SkillBan_Skill");
+        Assert.NotNull(Find("Dragon(Clone)"));
+        Assert.Equal(5, MainUi.DartCount);
+        Assert.Equal(500, MainInfro.GoldNumber);
+        Assert.Equal(500, Pref(MainValue.PREGOLD));
+    }
+
+    [Fact]
+    public void Retry_with_the_last_heart_spends_it_and_reloads_the_stage()
+    {
+        Start(3, () => { MainInfro.is_New_Player = 6; MainInfro.Sence = 3; MainInfro.Heart_Number = 1; });
+        Find("PlaySkill").name = "OldScene";
+        Run("click Retrun_puse");
+        Assert.Equal(0, MainInfro.Heart_Number);
+        Assert.Null(Find("OldScene"));
+        Assert.Equal(3, Application.loadedLevel);
+    }
 }
