@@ -102,12 +102,8 @@ public class PuseButton : MonoBehaviour {
        }
        
 
-       // The check runs after the decrement: the heart paid buys the retry, so 1 heart leaves 0
-       // and still reloads.
-       if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 0)
-       {
-           Application.LoadLevel(MainInfro.Sence);
-       }
+       // The heart paid buys the retry, so 1 heart leaves 0 and still reloads.
+       Application.LoadLevel(MainInfro.Sence);
    }
 
     private void PressBack(GameObject obj)

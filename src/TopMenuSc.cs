@@ -31,25 +31,21 @@ public class TopMenuSc : MonoBehaviour {
             // after it. For example, 400 seconds overdue gives 1 + 400 / 180 = 3 hearts.
             int heartAdd = -startTime / 180 + 1;
             
-            if (heartAdd > 0)
+            MainInfro.Heart_Number += heartAdd;
+            if (MainInfro.Heart_Number > 5)
             {
-                
-                MainInfro.Heart_Number += heartAdd;
-                if (MainInfro.Heart_Number > 5)
-                {
-                    MainInfro.Heart_Number = 5;
-                }
-                else if (MainInfro.Heart_Number < 5)
-                {
-                    // The next deadline becomes now + 180 + startTime + 180·(heartAdd − 1). With
-                    // startTime = −400 and heartAdd = 3, that is now + 140: the 40 seconds past
-                    // the third heart count toward the fourth.
-                    MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / System.TimeSpan.TicksPerSecond) + startTime + (heartAdd - 1) * 60 * 3;
-                    PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
-                    startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
-                }
-                PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
+                MainInfro.Heart_Number = 5;
             }
+            else if (MainInfro.Heart_Number < 5)
+            {
+                // The next deadline becomes now + 180 + startTime + 180·(heartAdd − 1). With
+                // startTime = −400 and heartAdd = 3, that is now + 140: the 40 seconds past
+                // the third heart count toward the fourth.
+                MainInfro.Heart_SaveTime = (int)(System.DateTime.Now.AddMinutes(3).Ticks / System.TimeSpan.TicksPerSecond) + startTime + (heartAdd - 1) * 60 * 3;
+                PlayerPrefs.SetInt(MainValue.TIME_HEART, MainInfro.Heart_SaveTime);
+                startTime = MainInfro.Heart_SaveTime - (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
+            }
+            PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
         }
         else if(startTime > 180)
         {
